@@ -36,6 +36,7 @@ namespace ScanHelper
         private const int TotalInfoStatus = 4;
         private const bool WarnImageTypeChanged = true;
         private const int imageCacheSize = 5;
+        private int previewOffset;
 
         // Globals
         private DateTime startTime = DateTime.Now;
@@ -193,7 +194,7 @@ namespace ScanHelper
                     nextImage += UInt32.Parse(c.ToString()); // Add the new number.
                 }
             }
-            changeActiveImage((int)nextImage - 1);
+            changeActiveImage((int)nextImage - 1 + previewOffset);
 
         }
         private void mainImage_DragEnter(object sender, DragEventArgs e)
@@ -205,9 +206,9 @@ namespace ScanHelper
         }
         private void mainImage_DragDrop(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent("FileName"))
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                Object o = e.Data.GetData("FileName");
+                Object o = e.Data.GetData(DataFormats.FileDrop);
                 if (o is string[])
                 {
                     string[] files = (string[])o;
@@ -223,11 +224,13 @@ namespace ScanHelper
         }
         private void PreviousPreviewButton_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("Not Implemented.");
+            if (previewOffset + previewImages() < imageCacheSize) previewOffset++;
+            updateImages();
         }
         private void NextPreviewButton_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("Not Implemented.");
+            if (previewOffset > 0) previewOffset--;
+            updateImages();
         }
         private void statusLabel_Click(object sender, EventArgs e)
         {
@@ -455,8 +458,8 @@ namespace ScanHelper
                 if (p != null)
                 {
                     img = null;
-                    if (imageCache[i] != null)
-                        img = imageCache[i].Image;
+                    if (imageCache[i + previewOffset] != null)
+                        img = imageCache[i + previewOffset].Image;
                     setImage(p, img);
                 }
             }
@@ -488,6 +491,8 @@ namespace ScanHelper
             int count = (previewPanel.Width - 100) / 110 + 1;
             if (count > imageCacheSize)
                 count = imageCacheSize;
+            if (previewOffset > imageCacheSize - count)
+                previewOffset = imageCacheSize - count;
             int centering = previewPanel.Width - (100 * count + 10 * (count - 1));
 
             // Make Boxes
