@@ -36,7 +36,6 @@ namespace ScanHelper
         private const int TotalInfoStatus = 4;
         private const bool WarnImageTypeChanged = true;
         private const int imageCacheSize = 5;
-        private int previewOffset;
 
         // Globals
         private DateTime startTime = DateTime.Now;
@@ -45,6 +44,7 @@ namespace ScanHelper
         private long statsLastMinute;
         private bool autoUpdateInfoStatus = true;
         private int currentInfoStatus;
+        private int previewOffset;
         private String lastImageFormat = "";
         private bool lastImageFormatValid = false;
         private string settingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ScanHelperSettings.txt");

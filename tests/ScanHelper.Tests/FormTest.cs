@@ -75,7 +75,7 @@ namespace ScanHelper.Tests
         }
         protected static void raise(Control c, string method, EventArgs e)
         {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
         }
         protected static void pump(int milliseconds)
         {

@@ -29,9 +29,10 @@ namespace ScanHelper.Tests
             click("previewImage3");
             Assert.Equal(101, shownImage().Width);
             click("nextPreviewButton");
-            click("nextPreviewButton");
-            click("nextPreviewButton");
-            Assert.Equal(new int[] { 105, 104, 103 }, new int[] { previewWidth(1), previewWidth(2), previewWidth(3) });
+            Assert.Equal(new int[] { 104, 103, 102 }, new int[] { previewWidth(1), previewWidth(2), previewWidth(3) });
+            form.Width += 400;
+            raise(form, "OnResizeEnd", EventArgs.Empty);
+            Assert.Equal(new int[] { 105, 104, 103, 102, 101 }, new int[] { previewWidth(1), previewWidth(2), previewWidth(3), previewWidth(4), previewWidth(5) });
             Assert.Empty(dialogs);
         }
 
