@@ -38,12 +38,11 @@ namespace ScanHelper.Tests
             answerTimer.Dispose();
         }
 
-        protected TestForm openForm()
+        protected void openForm()
         {
             form = new TestForm();
             form.Show();
             pump(300);
-            return form;
         }
         protected void closeForm()
         {
@@ -150,6 +149,15 @@ namespace ScanHelper.Tests
             b.Save(path, path.EndsWith(".png") ? ImageFormat.Png : ImageFormat.Jpeg);
             b.Dispose();
             return path;
+        }
+        protected void addProfile(string category, string name, string directory, string fileNameBase, string mask)
+        {
+            type("categoryComboBox", category);
+            type("profileNameComboBox", name);
+            type("specificDirectoryTextBox", directory);
+            type("fileNameBaseTextBox", fileNameBase);
+            type("sequenceMaskTextBox", mask);
+            click("addButton");
         }
         protected Image shownImage()
         {

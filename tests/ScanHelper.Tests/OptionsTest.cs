@@ -10,10 +10,7 @@ namespace ScanHelper.Tests
         private void addProfile()
         {
             type("baseDirectoryTextBox", folder);
-            type("categoryComboBox", "Books");
-            type("profileNameComboBox", "Novel");
-            type("fileNameBaseTextBox", "page");
-            click("addButton");
+            addProfile("Books", "Novel", "", "page", "");
         }
         private bool countingDown()
         {

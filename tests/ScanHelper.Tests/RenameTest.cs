@@ -10,15 +10,6 @@ namespace ScanHelper.Tests
     {
         private string baseDirectory;
 
-        private void addProfile(string category, string name, string directory, string fileNameBase, string mask)
-        {
-            type("categoryComboBox", category);
-            type("profileNameComboBox", name);
-            type("specificDirectoryTextBox", directory);
-            type("fileNameBaseTextBox", fileNameBase);
-            type("sequenceMaskTextBox", mask);
-            click("addButton");
-        }
         private void openFormWithProfile()
         {
             openForm();
