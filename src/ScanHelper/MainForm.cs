@@ -94,6 +94,7 @@ namespace ScanHelper
             mainImage.AllowDrop = true;
 
             // Determine startup settings
+            loadSettings();
             string[] args = Environment.GetCommandLineArgs();
             List<string> files = new List<string>();
             if (args.Length >= 2)
@@ -134,7 +135,6 @@ namespace ScanHelper
             setAutoRenameAllowedAutomated(autoRenameAllowedAutomated);
             setAutoRenameAllowedManual(autoRenameAllowedManual);
             setFocusApplication(focusProcessName);
-            loadSettings();
             allowSaveSettings = true;
             updateBatchVisualState();
 
