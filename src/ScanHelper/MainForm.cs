@@ -434,7 +434,7 @@ namespace ScanHelper
         }
         private void changeActiveImage(int index)
         {
-            if ((index >= 0) && (index < 5))
+            if ((index >= 0) && (index < imageCacheSize))
             {
                 activeImage = imageCache[index];
                 updateImages();
@@ -1171,8 +1171,8 @@ namespace ScanHelper
             uint lParam = data.dwData;
             switch (lParam)
             {
-                case 1:
-                case 2:
+                case (uint)MessageType.FILE_NAME:
+                case (uint)MessageType.BATCH_FILE_NAMES:
                     int len = (int)data.cbData;
                     byte[] array = new byte[len];
                     Marshal.Copy(data.lpData, array, 0, len);
