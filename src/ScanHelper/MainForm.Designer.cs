@@ -234,7 +234,7 @@ namespace ScanHelper
             this.specificDirectoryButton.TabIndex = 5;
             this.specificDirectoryButton.Text = "...";
             this.specificDirectoryButton.UseVisualStyleBackColor = true;
-            this.specificDirectoryButton.Click += new System.EventHandler(this.DirectoryButton_Click);
+            this.specificDirectoryButton.Click += new System.EventHandler(this.SpecificDirectoryButton_Click);
             // 
             // fileNameBaseLabel
             // 
@@ -500,7 +500,7 @@ namespace ScanHelper
             this.directoryButton.TabIndex = 2;
             this.directoryButton.Text = "Open Directory";
             this.directoryButton.UseVisualStyleBackColor = true;
-            this.directoryButton.Click += new System.EventHandler(this.directoryButton_Click_1);
+            this.directoryButton.Click += new System.EventHandler(this.directoryButton_Click);
             // 
             // statusLabel
             // 

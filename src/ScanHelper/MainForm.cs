@@ -245,7 +245,7 @@ namespace ScanHelper
             autoUpdateInfoStatus = !autoUpdateInfoStatus;
         }
 
-        private void directoryButton_Click_1(object sender, EventArgs e)
+        private void directoryButton_Click(object sender, EventArgs e)
         {
             if (activeImage != null)
             {
@@ -328,7 +328,7 @@ namespace ScanHelper
             baseDirectoryTextBox.Text = folderBrowserDialog.SelectedPath;
             simplifyPath();
         }
-        private void DirectoryButton_Click(object sender, EventArgs e)
+        private void SpecificDirectoryButton_Click(object sender, EventArgs e)
         {
             folderBrowserDialog.SelectedPath = specificDirectoryTextBox.Text;
             folderBrowserDialog.ShowDialog();
@@ -377,7 +377,7 @@ namespace ScanHelper
 
         private bool loadImage(string imageFileName, bool allowRename)
         {
-            ImageCache newImageCode = new ImageCache();
+            ImageCache newImage = new ImageCache();
             autoRename();
             Image img;
             try
@@ -397,9 +397,9 @@ namespace ScanHelper
                     img.Dispose();
                     img = i;
                 }
-                newImageCode.Image = img;
-                newImageCode.Filename = imageFileName;
-                newImageCode.AutoRenameable = allowRename;
+                newImage.Image = img;
+                newImage.Filename = imageFileName;
+                newImage.AutoRenameable = allowRename;
                 fileLoadedStats();
 
                 warnImageFormateChanged(Path.GetExtension(imageFileName));
@@ -414,7 +414,7 @@ namespace ScanHelper
                     imageCache[imageCacheSize - 1].Image.Dispose();
             for (int i = 0; i < imageCacheSize - 1; i++)
                 imageCache[imageCacheSize - 1 - i] = imageCache[imageCacheSize - 1 - i - 1];
-            imageCache[0] = newImageCode;
+            imageCache[0] = newImage;
             changeActiveImage(0);
             if (allowRename) startStopAutoRename(true);
             Process[] p = Process.GetProcessesByName(focusProcessName);
@@ -841,24 +841,24 @@ namespace ScanHelper
         }
         private System.Collections.Generic.List<string> findCategories(System.Collections.Generic.List<RenameProfile> rp)
         {
-            List<string> format = new List<string>();
+            List<string> categories = new List<string>();
             for (int i = 0; i < rp.Count; i++)
             {
                 string category = rp[i].Category;
-                if (!format.Contains(category))
-                    format.Add(category);
+                if (!categories.Contains(category))
+                    categories.Add(category);
             }
-            return format;
+            return categories;
         }
         private System.Collections.Generic.List<RenameProfile> findProfilesInCategory(System.Collections.Generic.List<RenameProfile> rp, string category)
         {
-            List<RenameProfile> format = new List<RenameProfile>();
+            List<RenameProfile> profiles = new List<RenameProfile>();
             for (int i = 0; i < rp.Count; i++)
             {
                 if (rp[i].Category == category)
-                    format.Add(rp[i]);
+                    profiles.Add(rp[i]);
             }
-            return format;
+            return profiles;
         }
         private void simplifyPath()
         {
@@ -1168,8 +1168,8 @@ namespace ScanHelper
         }
         private void processCopiedData(CopyDataStruct data)
         {
-            uint lParam = data.dwData;
-            switch (lParam)
+            uint messageType = data.dwData;
+            switch (messageType)
             {
                 case (uint)MessageType.FILE_NAME:
                 case (uint)MessageType.BATCH_FILE_NAMES:
@@ -1177,9 +1177,9 @@ namespace ScanHelper
                     byte[] array = new byte[len];
                     Marshal.Copy(data.lpData, array, 0, len);
                     string s = System.Text.Encoding.UTF8.GetString(array, 0, len);
-                    if (lParam == (uint)MessageType.FILE_NAME)
+                    if (messageType == (uint)MessageType.FILE_NAME)
                         loadImage(s, autoRenameAllowedAutomated);
-                    if (lParam == (uint)MessageType.BATCH_FILE_NAMES)
+                    if (messageType == (uint)MessageType.BATCH_FILE_NAMES)
                     {
                         List<string> filenames = mangleBatchFilenames(s);
                         newBatch(filenames);
