@@ -87,7 +87,7 @@ namespace ScanHelper
         {
             // Set size
             Rectangle rec = Screen.GetWorkingArea(this);
-            this.Left = (int)(rec.Width / 2);
+            this.Left = rec.Width / 2;
             this.Top = 0;
             this.Width = this.Left;
             this.Height = rec.Height;
@@ -446,7 +446,6 @@ namespace ScanHelper
             updateInfoLabels();
 
             // Update main image
-            img = null;
             if (activeImage != null)
                 img = activeImage.Image;
             setImage(mainImage, img);
@@ -596,9 +595,9 @@ namespace ScanHelper
                             long byteRemaining = dInfo.TotalFreeSpace;
                             float sizeMB = byteRemaining / (1024 * 1024); // Ammount of free space in MB.
                             if (sizeMB >= 1024f)
-                                drive = (Math.Round((double)(sizeMB / 1024f), 3) + " GB");
+                                drive = (Math.Round(sizeMB / 1024f, 3) + " GB");
                             else
-                                drive = (Math.Round((double)(sizeMB), 3) + " MB");
+                                drive = (Math.Round(sizeMB, 3) + " MB");
                         }
                         text = "Free Drive Space: " + drive;
                         break;
@@ -612,7 +611,7 @@ namespace ScanHelper
                         float averageFilesLoaded = 0;
                         for (int i = 0; i < ShortAverageDuration; i++)
                             averageFilesLoaded += filesOpenedMinute[i];
-                        text = "File Per Hour (Last " + ShortAverageDuration + " Minutes): " + Math.Round(averageFilesLoaded*(60f/(float)ShortAverageDuration));
+                        text = "File Per Hour (Last " + ShortAverageDuration + " Minutes): " + Math.Round(averageFilesLoaded*(60f/ShortAverageDuration));
                         break;
                 }
                 statusLabel.Text = text;
@@ -839,7 +838,7 @@ namespace ScanHelper
                 smartSetProfileNameComboBox("");
             refreshActiveRenameProfile();
         }
-        private System.Collections.Generic.List<string> findCategories(System.Collections.Generic.List<RenameProfile> rp)
+        private List<string> findCategories(List<RenameProfile> rp)
         {
             List<string> categories = new List<string>();
             for (int i = 0; i < rp.Count; i++)
@@ -850,7 +849,7 @@ namespace ScanHelper
             }
             return categories;
         }
-        private System.Collections.Generic.List<RenameProfile> findProfilesInCategory(System.Collections.Generic.List<RenameProfile> rp, string category)
+        private List<RenameProfile> findProfilesInCategory(List<RenameProfile> rp, string category)
         {
             List<RenameProfile> profiles = new List<RenameProfile>();
             for (int i = 0; i < rp.Count; i++)
